@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class Notification : MonoBehaviour {
+
+    public UILabel MyLabel;
+    bool Move;
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+    }
+    public void MyText(string abc)
+    {
+        this.gameObject.SetActive(true);
+        MyLabel.text = abc;
+        // The notification hides itself one second after each message.
+        Move = true;
+        this.Invoke("Disapear", 1f);
+    }
+
+    void Disapear()
+    {
+        this.gameObject.SetActive(false);
+    }
+}
