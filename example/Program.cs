@@ -16,7 +16,7 @@ public static class Program
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
-        Host.Load(args.Length > 0 ? args[0] : "MainMenu");
+        Load(args.Length > 0 ? args[0] : "MainMenu");
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
@@ -39,7 +39,7 @@ public static class Program
         switch (w[0])
         {
             case "load":
-                Host.Load(string.Join(" ", w.Skip(1)));
+                Load(string.Join(" ", w.Skip(1)));
                 break;
             case "call":
                 Need(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(string.Join(" ", w.Skip(3))) : null);
@@ -73,6 +73,15 @@ public static class Program
                 Console.WriteLine("Unknown command: " + w[0]);
                 break;
         }
+    }
+
+    /// <summary>
+    /// Loads the scene and runs its first frame, where its scripts start.
+    /// </summary>
+    public static void Load(string scene)
+    {
+        Host.Load(scene);
+        Host.Step();
     }
 
     static GameObject Need(string path)
