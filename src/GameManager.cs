@@ -272,6 +272,7 @@ public class GameManager : MonoBehaviour {
             ReviveLabel[0].transform.parent.gameObject.SetActive(true);
           
         }
+        ReasonMissionFail.text = reason;
         ParkingBtn.SetActive(false);
         Paused = true;
         S.Play_GameLose();
@@ -317,7 +318,12 @@ public class GameManager : MonoBehaviour {
     {
         
         BlastParticles.SetActive(true);
-        Invoke("Endgame",3);
+        // Invoke takes only a method without parameters, so the run ends through CarBlasted.
+        Invoke("CarBlasted",3);
+    }
+    void CarBlasted()
+    {
+        Endgame("Car Crashed");
     }
     float StarCalculator=0;
     public UITexture[] Stars;

@@ -100,8 +100,8 @@ public class GameTimer : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets the clock to a shorter budget: the doubled mission number is capped at 4, so 40
-    /// seconds for mission 1 and 80 for mission 2 and up.
+    /// Adds time to the clock: the doubled mission number is capped at 4, so 40 seconds for
+    /// mission 1 and 80 for mission 2 and up.
     /// </summary>
     public void INCTimer()
     {
@@ -110,7 +110,7 @@ public class GameTimer : MonoBehaviour
         {
             GetMissionSelection = 4;
         }
-        timer = GetMissionSelection*20;
+        timer += GetMissionSelection*20;
     }
 
     public void GameWin(int scores)

@@ -100,8 +100,8 @@ public class MissionHandler : MonoBehaviour {
     public void SetNextMission()
     {
         CurrentMToOff = Levels[CurrentMission - 1];
-        // Unlike NextMission, this wraps by PlayerPositions.Length.
-        CurrentMission = (CurrentMission + 1) % PlayerPositions.Length;
+        // As NextMission does, this wraps by Levels.Length + 1.
+        CurrentMission = (CurrentMission + 1) % (Levels.Length + 1);
         if (CurrentMission <= 0)
         {
             CurrentMission = 1;

@@ -65,5 +65,6 @@ public class Sounds : MonoBehaviour
     }
     public void Play_GameLose()
     {
+        AudioSource.PlayClipAtPoint(GameLose, Camera.main.transform.position);
     }
 }

@@ -68,9 +68,9 @@ public class TestAds : MonoBehaviour
 
         if (completed) // Full Video was completed
         {
-			// A StoreMenu on the StoreManager object takes the reward; otherwise the GameManager
-			// gets it.
-			if(GameObject.Find ("StoreManager").GetComponent<StoreMenu>()) {
+			// A StoreMenu on the StoreManager object takes the reward; where there is none, as in a
+			// mission scene, the GameManager gets it.
+			if(GameObject.Find ("StoreManager") && GameObject.Find ("StoreManager").GetComponent<StoreMenu>()) {
 				GameObject.Find ("StoreManager").GetComponent<StoreMenu> ().AdsSuccess ();
 			} else {
 				GameObject.Find ("GameManager").GetComponent<GameManager> ().AdsSuccess ();

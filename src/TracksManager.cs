@@ -42,7 +42,8 @@ public class TracksManager : MonoBehaviour
     public void Track1()
     {
         // Resets paging every time the panel opens: mission 0 sits at x 0 and the rest wait
-        // off-screen at x 850, which matches the slide distance used by Next and Prev.
+        // off-screen at x 850, which matches the slide distance used by Next and Prev, and the
+        // Next button shows while Prev hides.
         t1 = 0;
         //first one to 0 others to 850
         T1Missions[t1].transform.localPosition = new Vector3(0, 0, 0);
@@ -50,6 +51,8 @@ public class TracksManager : MonoBehaviour
         {
             T1Missions[i].transform.localPosition = new Vector3(850, 0, 0);
         }
+        NT1.SetActive(true);
+        PT1.SetActive(false);
         MissionsPanel1.SetActive(true);
         MainPanel.SetActive(false);
     }
@@ -62,8 +65,7 @@ public class TracksManager : MonoBehaviour
         t1 = t1 + 1;
         iTween.MoveTo(T1Missions[t1].gameObject,
             iTween.Hash("x", 0, "islocal", true, "easetype", iTween.EaseType.easeOutQuad, "time", .3f));
-        // The Next button is hidden once the last page is reached. Track1 does not re-show NT1 or
-        // hide PT1, so their state carries over from the previous visit.
+        // The Next button is hidden once the last page is reached.
         if (t1 == T1Missions.Length - 1) { NT1.SetActive(false); }
     }
     //goto prev missions in first track
@@ -143,6 +145,8 @@ public class TracksManager : MonoBehaviour
         {
             T2Missions[i].transform.localPosition = new Vector3(850, 0, 0);
         }
+        NT2.SetActive(true);
+        PT2.SetActive(false);
         MissionsPanel2.SetActive(true);
         MainPanel.SetActive(false);
     }

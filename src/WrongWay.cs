@@ -85,9 +85,9 @@ public class WrongWay : MonoBehaviour {
             {
                 t.GetComponent<WrongWay>().DontMeasureDiatance();
             }
-            // Hands measuring over to the next number. At the last checkpoint Find returns null
-            // and this line throws.
-            transform.parent.Find("" + (MyNumber + 1)).GetComponent<WrongWay>().MeasureInitialDiatance();
+            // Hands measuring over to the next number; the last checkpoint has none.
+            if (transform.parent.Find("" + (MyNumber + 1)) != null)
+                transform.parent.Find("" + (MyNumber + 1)).GetComponent<WrongWay>().MeasureInitialDiatance();
         }
     }
 }

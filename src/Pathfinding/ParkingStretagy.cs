@@ -14,8 +14,8 @@ namespace Pathfinding
 		// Use this for initialization
 		void Start () 
         {
-            // No default is given, so with no stored mission the lookup uses index -1.
-            Mission = PlayerPrefs.GetInt("Mission");
+            // Mission 1 when none is stored, as every other reader of "Mission" defaults.
+            Mission = PlayerPrefs.GetInt("Mission", 1);
             PickingPoints[Mission - 1].SetActive(true);
         }
 		
