@@ -151,7 +151,7 @@ public static class Scenes
         gm.CarsToDisplay = Enumerable.Range(1, 6).Select(n => Bike(n, gm)).ToArray();
         gm.ActiveCar = gm.CarsToDisplay[0];
         gm.EnemyCarsToDisplay = new[] { Enemy("Enemy1"), Enemy("Enemy2") };
-        gm.CarCameras = Enumerable.Range(0, 3).Select(i => CarCamera(i)).ToArray();
+        gm.CarCameras = Enumerable.Range(0, 3).Select(CarCamera).ToArray();
         gm.DashBoard = Obj("DashBoard", null, false);
         gm.BikeInput = Obj("BikeInput", null, false);
         gm.BikeCamera = Obj("BikeCamera", null, false);

@@ -116,11 +116,9 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-        public Shader shader;
 
         public Material(Shader shader)
         {
-            this.shader = shader;
             name = shader.name;
         }
 

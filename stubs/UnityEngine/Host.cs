@@ -519,14 +519,13 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     public static class SceneManager
     {
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Host.SceneName, buildIndex = Host.SceneIndex };
+            return new Scene { name = Host.SceneName };
         }
 
         public static void LoadScene(string sceneName)

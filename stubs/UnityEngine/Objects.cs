@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public enum HideFlags
     {
-        None = 0,
         DontSave = 52
     }
 
@@ -247,11 +246,6 @@ namespace UnityEngine
         public Transform root
         {
             get { return ReferenceEquals(m_Parent, null) ? this : m_Parent.root; }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
         }
 
         public Transform GetChild(int index)
