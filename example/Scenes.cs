@@ -168,6 +168,9 @@ public static class Scenes
         gt.CountDownLabel = Label("CountDown");
         gt.CurrentTimeLabel = Label("Time");
         gt.TotalCPs = 3;
+        gt.ScoreWin = Label("ScoreWin", gm.Wingame.gameObject);
+        gt.TimerWin = Label("TimerWin", gm.Wingame.gameObject);
+        gt.TimerBestWin = Label("TimerBestWin", gm.Wingame.gameObject);
 
         mh.GM = gm;
         mh.CurrentMissLabel = Label("MissionNumber");
@@ -220,7 +223,7 @@ public static class Scenes
         Obj("Pedestrian").tag = "Passenger";
         Obj("Road").tag = "Road";
         Obj("Cliff").tag = "DeathCollider";
-        Obj("Barrier");
+        Obj("Barrier").AddComponent<MySpecificCollision>();
 
         ParkingStretagy taxi = Add<ParkingStretagy>("Taxi");
         taxi.GM = gm;

@@ -147,6 +147,22 @@ public class MissionTests : Play
     }
 
     [Fact]
+    public void GameWinWritesTheScoreTheTimeAndKeepsTheBestTime()
+    {
+        StartMission();
+        Timer.timer = 12.4f;
+        Timer.CurrentTime = 75f;
+        Call("GameTimer", "GameWin", 1);
+        Assert.Equal("124", Text("ScoreWin"));
+        Assert.Equal("00:01:15", Text("TimerWin"));
+        Timer.CurrentTime = 90f;
+        Call("GameTimer", "GameWin", 1);
+        Assert.Equal("00:01:30", Text("TimerWin"));
+        Assert.Equal("00:01:15", Text("TimerBestWin"));
+        Assert.Equal(75f, PlayerPrefs.GetFloat("BestTime"));
+    }
+
+    [Fact]
     public void WinningMissionFourMakesFiveTheNext()
     {
         PlayerPrefs.SetInt("MissionWon", 3);
@@ -190,6 +206,8 @@ public class MissionTests : Play
             (() => { Call("GameManager", "BlastTheCar"); Wait(3.1f); }, "Car Crashed"),
             (() =>
             {
+                Host.Collide(Find("Barrier"), Find("1/Car"));
+                Assert.Contains("idarrrr", Printed);
                 for (int i = 0; i < 9; i++)
                     Host.Collide(Find("1/Car"), Find(i == 0 ? "Road" : "Barrier"));
                 Assert.False(Active("LoseGame"));
@@ -199,7 +217,7 @@ public class MissionTests : Play
         };
         for (int i = 0; i < fails.Length; i++)
         {
-            PlayerPrefs.DeleteAll();
+            Host.Reset();
             StartMission();
             fails[i].act();
             Assert.Equal(fails[i].reason, Text("Reason"));
