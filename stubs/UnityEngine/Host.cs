@@ -452,11 +452,6 @@ namespace UnityEngine
         {
             return Host.prefs.ContainsKey(key);
         }
-
-        public static void DeleteAll()
-        {
-            Host.prefs.Clear();
-        }
     }
 
     public static class Application
