@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the host's part: loads a scene (MainMenu, or the first argument), then runs the typed
-/// commands of shared/JOBS.md, one a line, until quit or the end of input. A name with spaces
+/// commands listed in README, one a line, until quit or the end of input. A name with spaces
 /// goes in double quotes.
 /// </summary>
 public static class Program
