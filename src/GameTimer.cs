@@ -76,7 +76,7 @@ public class GameTimer : MonoBehaviour
 
     void Update()
     {
-   
+        CurrentTime = Time.time - startTime;
     }
 
     /// <summary>

@@ -150,16 +150,16 @@ public class MissionTests : Play
     public void GameWinWritesTheScoreTheTimeAndKeepsTheBestTime()
     {
         StartMission();
-        Timer.timer = 12.4f;
-        Timer.CurrentTime = 75f;
+        Wait(10f);
         Call("GameTimer", "GameWin", 1);
-        Assert.Equal("124", Text("ScoreWin"));
-        Assert.Equal("00:01:15", Text("TimerWin"));
-        Timer.CurrentTime = 90f;
+        Assert.Equal("490", Text("ScoreWin"));
+        Assert.Equal("00:00:11", Text("TimerWin"));
+        Call("GameManager", "ResumeGame");
+        Wait(5f);
         Call("GameTimer", "GameWin", 1);
-        Assert.Equal("00:01:30", Text("TimerWin"));
-        Assert.Equal("00:01:15", Text("TimerBestWin"));
-        Assert.Equal(75f, PlayerPrefs.GetFloat("BestTime"));
+        Assert.Equal("00:00:16", Text("TimerWin"));
+        Assert.Equal("00:00:11", Text("TimerBestWin"));
+        Assert.Equal(11f, PlayerPrefs.GetFloat("BestTime"), 0);
     }
 
     [Fact]
