@@ -19,11 +19,10 @@ public class DirectionArrow : MonoBehaviour {
         transform.parent.localPosition = new Vector3(AC.transform.position.x, AC.transform.position.y + 2, AC.transform.position.z);
         // MyTarget must be set through Rotate before the first unpaused frame.
         _direction = (MyTarget.position - transform.position).normalized;
-        _lookRotation = Quaternion.LookRotation(_direction);
+        _lookRotation = Quaternion.Euler(new Vector3(270, Quaternion.LookRotation(_direction).eulerAngles.y + 60, 0));
        transform.rotation = Quaternion.Slerp(transform.rotation, _lookRotation, Time.deltaTime*20);
-        // Forcing x to 270 lays the arrow flat. The 60 is added on top of the smoothed yaw every
-        // frame.
-        transform.localEulerAngles = new Vector3(270, transform.localEulerAngles.y + 60, 0);
+        // Forcing x to 270 lays the arrow flat. Its yaw eases to the target's yaw plus 60.
+        transform.localEulerAngles = new Vector3(270, transform.localEulerAngles.y, 0);
 
     }
     public void Rotate(Transform Target)

@@ -119,6 +119,7 @@ public class MissionTests : Play
         Assert.Equal("RightWay", Text("Way"));
         Assert.True(Find("ArrowHolder").transform.localPosition == new Vector3(0, 2, 40));
         Assert.Equal(270f, Find("Arrow").transform.localEulerAngles.x, 1);
+        Assert.Equal(60f, Find("Arrow").transform.localEulerAngles.y, 1);
         Host.Trigger(Find("CheckPoints/1"), Find("1/Car"));
         Wait(1.1f);
         Assert.Contains("Moving Far From 2", Printed);
