@@ -8,6 +8,7 @@ public class BikeControl : MonoBehaviour {
     public float SpeedFactor;
     public float BikeSpeed;
     public float ShiftSpeed;
+    public float BrakePower;
     public float Grip;
 
     public void MySpeedFactor(float Factor)
@@ -21,6 +22,10 @@ public class BikeControl : MonoBehaviour {
     public void UpgradeShiftSpeed(float Speed)
     {
         ShiftSpeed = Speed;
+    }
+    public void UpgradeBrakePower(float Power)
+    {
+        BrakePower = Power;
     }
     public void UpgradeGrip(float G)
     {

@@ -150,7 +150,7 @@ public class GameManager : MonoBehaviour {
         BikeCamera.transform.GetComponent<BikeCamera>().BrakeOffset(Utilities.RealPowOf(val));
         ActiveCar.transform.GetComponent<BikeControl>().UpgradeBikeSpeed(Utilities.UpgradedBikePower(val));
         ActiveCar.transform.GetComponent<BikeControl>().UpgradeShiftSpeed(Utilities.UpgradedShiftPower(val));
-        ActiveCar.transform.GetComponent<BikeControl>().UpgradeShiftSpeed(Utilities.UpgradedBrakePower(val));
+        ActiveCar.transform.GetComponent<BikeControl>().UpgradeBrakePower(Utilities.UpgradedBrakePower(val));
         ActiveCar.transform.GetComponent<BikeControl>().UpgradeGrip(Utilities.RealGripOf(val));
         ActiveCar.SetActive(true);
         int CCam = PlayerPrefs.GetInt("CarCamera", 0);

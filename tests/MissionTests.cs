@@ -45,6 +45,7 @@ public class MissionTests : Play
         Assert.Equal(3.5f, Get<BikeControl>("3").SpeedFactor, 3);
         Assert.Equal(136f, Get<BikeControl>("3").BikeSpeed, 3);
         Assert.Equal(3.7f, Get<BikeControl>("3").Grip, 3);
+        Assert.Equal(new[] { 276f, 9800f }, new[] { Get<BikeControl>("3").ShiftSpeed, Get<BikeControl>("3").BrakePower });
         Assert.Equal(0.7f, Get<BikeCamera>("BikeCamera").Offset, 3);
         Assert.False(Active("Hud0"));
         Wait(4.5f);
