@@ -332,7 +332,7 @@ public class GameManager : MonoBehaviour {
     {
         S.Play_GameWin();
         myAds.Interstitials();
-        if (!Application.isEditor&&PlayerPrefs.GetInt("Mission",1) == 2 || PlayerPrefs.GetInt("Mission",1) == 5 || PlayerPrefs.GetInt("Mission", 1) == 10|| PlayerPrefs.GetInt("Mission", 1) == 13 || PlayerPrefs.GetInt("Mission", 1) == 18)
+        if (!Application.isEditor&&(PlayerPrefs.GetInt("Mission",1) == 2 || PlayerPrefs.GetInt("Mission",1) == 5 || PlayerPrefs.GetInt("Mission", 1) == 10|| PlayerPrefs.GetInt("Mission", 1) == 13 || PlayerPrefs.GetInt("Mission", 1) == 18))
         AppAdvisory.VSRATE.RateUsManager.ShowRateUsWindows();
         CalculatingStar(true);
         Time.timeScale = 0;

@@ -52,8 +52,8 @@ public class GameTimer : MonoBehaviour
     }
 
     /// <summary>
-    /// Called once a second from GotIt. It shows 3, 2, 1 and 0 with a cue each, then on the pass
-    /// after 0 starts the mission.
+    /// Called once a second from GotIt. It shows 3, 2 and 1 with a cue each, then on the 0 pass
+    /// plays Go, clears the label and starts the mission.
     /// </summary>
     void CountDown()
     {

@@ -17,8 +17,9 @@ public class Notification : MonoBehaviour {
     {
         this.gameObject.SetActive(true);
         MyLabel.text = abc;
-        // The notification hides itself one second after each message.
+        // The notification hides itself one second after the latest message.
         Move = true;
+        this.CancelInvoke("Disapear");
         this.Invoke("Disapear", 1f);
     }
 
