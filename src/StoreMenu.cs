@@ -58,13 +58,13 @@ public class StoreMenu : MonoBehaviour {
         CarsToDisplay[ind].transform.gameObject.SetActive(true);
         ActiveCar = CarsToDisplay[ind].gameObject;
         setLockNText();
-        // Takes effect only if another script sets this flag, and it unlocks whatever
-        // selectedCarForPurchase last held, so Buy must have run first to set that key.
         myAds.Interstitials();
 	}
 	
 	// Update is called once per frame
 	void Update () {
+        // Takes effect only if another script sets this flag, and it unlocks whatever
+        // selectedCarForPurchase last held, so Buy must have run first to set that key.
         if (CarPurchaseSuccesfully)
         {
             CarPurchaseSuccesfully = false;
