@@ -30,12 +30,12 @@ public class CheckPoints : MonoBehaviour {
     {
         if (other.name == "Car"&&once)
         {
-            // The checkpoint's own name is its index. The sibling named index+1 is revealed only
-            // while the index is below the total count.
-            int chind = int.Parse(transform.name);
-            if (chind < GT.TotalCP())
+            // The checkpoint's own name is its number. The sibling named number+1 is revealed only
+            // while the number is below the total count.
+            int number = int.Parse(transform.name);
+            if (number < GT.TotalCP())
             {
-                transform.parent.Find("" + (chind + 1)).gameObject.SetActive(true);
+                transform.parent.Find("" + (number + 1)).gameObject.SetActive(true);
             }
             // once stops a second trigger contact from adding time twice before the object is
             // disabled.

@@ -142,8 +142,8 @@ public class GameManager : MonoBehaviour {
     {
         // SelectedCar is a 1-based number stored as a string, so "1" maps to CarsToDisplay[0]. The
         // object's name becomes that string, which CameraSettings compares with "1".
-        string ss= PlayerPrefs.GetString("SelectedCar","1");
-        int val = System.Int32.Parse(ss);
+        string selectedCar= PlayerPrefs.GetString("SelectedCar","1");
+        int val = System.Int32.Parse(selectedCar);
         ActiveCar = CarsToDisplay[val - 1];
         ActiveCar.name = PlayerPrefs.GetString("SelectedCar");
         ActiveCar.transform.GetComponent<BikeControl>().MySpeedFactor(Utilities.RealSpeedOf(val));
@@ -377,7 +377,7 @@ public class GameManager : MonoBehaviour {
         string ThisStar = "StarsFor_" + MH.CurrentMission;
         // The time limit is split into thirds. With a limit of 90, finishing in 30 or less gives 3
         // stars, in up to 60 gives 2, and otherwise 1.
-        float e = GT.TimeLimitForThisMission / 3;
+        float third = GT.TimeLimitForThisMission / 3;
         if (!OnLevelEnd)
         {
             // Display-only call. A mission not yet won has its stored stars reset to 0 and shown
@@ -417,11 +417,11 @@ public class GameManager : MonoBehaviour {
         float timeElapsed = GT.TimeLimitForThisMission - GT.timer;
         int value = 0;
 
-        if (timeElapsed <= e)
+        if (timeElapsed <= third)
         {
             value = 3;
         }
-        else if (timeElapsed <= e*2)
+        else if (timeElapsed <= third*2)
         {
             value = 2;
         }

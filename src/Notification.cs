@@ -13,10 +13,10 @@ public class Notification : MonoBehaviour {
 	void Update () {
 
     }
-    public void MyText(string abc)
+    public void MyText(string message)
     {
         this.gameObject.SetActive(true);
-        MyLabel.text = abc;
+        MyLabel.text = message;
         // The notification hides itself one second after the latest message.
         Move = true;
         this.CancelInvoke("Disapear");
