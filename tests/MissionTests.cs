@@ -296,7 +296,7 @@ public class MissionTests : Play
         PlayerPrefs.SetInt("Mission", 15);
         Load("City Test scaled");
         Call("GameManager", "NextMission");
-        Wait(0.02f);
+        Wait(Host.FrameTime);
         Assert.Equal(15, PlayerPrefs.GetInt("Mission"));
         Assert.Equal("City Test scaled", Host.SceneName);
         PlayerPrefs.SetInt("Mission", 2);
@@ -305,9 +305,9 @@ public class MissionTests : Play
         Wait(0.04f);
         Assert.Equal(3, PlayerPrefs.GetInt("Mission"));
         Call("MissionHandler", "PlayThisMission_Lose");
-        Wait(0.02f);
+        Wait(Host.FrameTime);
         Assert.Equal(1, PlayerPrefs.GetInt("FromLose"));
-        Wait(0.02f);
+        Wait(Host.FrameTime);
         Assert.Equal(0, PlayerPrefs.GetInt("FromLose"));
         Assert.False(Active("Help"));
         Wait(4.5f);

@@ -134,7 +134,7 @@ public class StoreTests : Play
         Assert.Equal("1", PlayerPrefs.GetString("SelectedCar"));
         Load("Store");
         Call("StoreManager", "Back");
-        Wait(0.02f);
+        Wait(Host.FrameTime);
         Assert.Equal("MainMenu", Host.SceneName);
     }
 }

@@ -73,7 +73,7 @@ public class TrackTests : Play
             Load("Tracks");
             Call("TracksManager", button[0]);
             Assert.True(Active("Loading"));
-            Wait(0.02f);
+            Wait(Host.FrameTime);
             Assert.Equal(int.Parse(button[1]), PlayerPrefs.GetInt("Mission"));
             Assert.Equal(button[2], Host.SceneName);
         }
@@ -90,7 +90,7 @@ public class TrackTests : Play
         PlayerPrefs.SetInt("Levels1Missions", 3);
         Load("Tracks");
         Call("TracksManager", "Track1");
-        Wait(0.02f);
+        Wait(Host.FrameTime);
         Assert.True(Unlocked("Missions1/1"));
         Assert.True(Unlocked("Missions1/2"));
         Assert.True(Unlocked("Missions1/3"));
@@ -104,7 +104,7 @@ public class TrackTests : Play
         Load("Tracks");
         Call("TracksManager", "Track1");
         Call("TracksManager", "Track2");
-        Wait(0.02f);
+        Wait(Host.FrameTime);
         Assert.True(Unlocked("Missions1/5"));
         Assert.True(Unlocked("Missions2/5"));
     }
