@@ -83,7 +83,7 @@ namespace UnityEngine
         public static bool operator ==(Vector3 a, Vector3 b)
         {
             Vector3 d = a - b;
-            return d.x * d.x + d.y * d.y + d.z * d.z < 9.99999944E-11f;
+            return d.x * d.x + d.y * d.y + d.z * d.z < 1e-10f;
         }
 
         public static bool operator !=(Vector3 a, Vector3 b)
