@@ -33,44 +33,44 @@ public static class Program
 
     public static void Run(string line)
     {
-        string[] w = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
-        if (w.Length == 0)
+        string[] words = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
+        if (words.Length == 0)
             return;
-        switch (w[0])
+        switch (words[0])
         {
             case "load":
-                Load(string.Join(" ", w.Skip(1)));
+                Load(string.Join(" ", words.Skip(1)));
                 break;
             case "call":
-                Need(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(string.Join(" ", w.Skip(3))) : null);
+                Need(words[1]).SendMessage(words[2], words.Length > 3 ? Arg(string.Join(" ", words.Skip(3))) : null);
                 break;
             case "trigger":
-                Host.Trigger(Need(w[1]), Need(w[2]));
+                Host.Trigger(Need(words[1]), Need(words[2]));
                 break;
             case "collide":
-                Host.Collide(Need(w[1]), Need(w[2]));
+                Host.Collide(Need(words[1]), Need(words[2]));
                 break;
             case "wait":
-                Host.Run(Num(w[1]));
+                Host.Run(Num(words[1]));
                 break;
             case "hold":
-                KeyCode key = Enum.Parse<KeyCode>(w[1], true);
+                KeyCode key = Enum.Parse<KeyCode>(words[1], true);
                 Host.Hold(key, true);
-                Host.Run(Num(w[2]));
+                Host.Run(Num(words[2]));
                 Host.Hold(key, false);
                 break;
             case "move":
-                Move(Need(w[1]).transform, new Vector3(Num(w[2]), Num(w[3]), Num(w[4])), w.Length > 5 ? Num(w[5]) : 0);
+                Move(Need(words[1]).transform, new Vector3(Num(words[2]), Num(words[3]), Num(words[4])), words.Length > 5 ? Num(words[5]) : 0);
                 break;
             case "show":
-                Show(Need(w[1]));
+                Show(Need(words[1]));
                 break;
             case "prefs":
                 foreach (var pref in Host.Prefs)
                     Console.WriteLine(pref.Key + " (" + (pref.Value is int ? "int" : pref.Value is float ? "float" : "string") + ") = " + pref.Value);
                 break;
             default:
-                Console.WriteLine("Unknown command: " + w[0]);
+                Console.WriteLine("Unknown command: " + words[0]);
                 break;
         }
     }
